@@ -1,0 +1,11 @@
+namespace Com.Google.Android.Gms.Games.Stats {
+public interface Stats {
+/// <summary>
+/// Loads asynchronously; the player stats arrive through the returned pending result.
+/// </summary>
+Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+}
+public interface Stats_LoadPlayerStatsResult : Com.Google.Android.Gms.Common.Api.Result {
+Com.Google.Android.Gms.Games.Stats.PlayerStats getPlayerStats();
+}
+}
