@@ -4,7 +4,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
-using SaveFilesNamespace;
+using SaveFilesManager;
 
 //for google play console - play games services
 using GooglePlayGames;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using AdColony;
 using System.IO;
 using SaveFilesManager;
 
@@ -267,7 +266,7 @@ public static class Install {
 
 	private static void InitAds() {
 		Debug.Log ("Starting Ad Colony");
-		AdColony.AdColony.Configure("version:1.0,store:google", "YOUR_ADCOLONY_APP_ID", new string[] { "YOUR_ADCOLONY_ZONE_ID" });
+		AdColony.Configure("version:1.0,store:google", "YOUR_ADCOLONY_APP_ID", new string[] { "YOUR_ADCOLONY_ZONE_ID" });
 		Debug.Log ("Ad Colony start ended.");
 	}
 

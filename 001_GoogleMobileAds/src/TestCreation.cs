@@ -505,8 +505,8 @@ public class TestCreation : MonoBehaviour
 
 
             for(int j=0; j<listaQT.Count; j++){
-                // NONE types are counted as fantasy. Both fiction types share the fiction count.
-                if(listaQT[j]== Question.questionType.NONE) fantasy++;
+                // Both fiction types share the fiction count.
+                if(listaQT[j]== Question.questionType.FANTASY) fantasy++;
                 else if(listaQT[j]== Question.questionType.SCIFI) scifi++;
                 else if(listaQT[j]== Question.questionType.TERROR) terror++;
                 else if(listaQT[j]== Question.questionType.FICTION_CLASSIC) fiction++;
@@ -528,8 +528,7 @@ public class TestCreation : MonoBehaviour
             }
 
             for(int k=0; k<listaQM.Count; k++){
-                // NONE media are counted as videogames.
-                if(listaQM[k]== Question.questionMedia.NONE) videogames++;
+                if(listaQM[k]== Question.questionMedia.VIDEOGAMES) videogames++;
                 else if(listaQM[k]== Question.questionMedia.FILMS) films++;
                 else if(listaQM[k]== Question.questionMedia.TV) series++;
                 else if(listaQM[k]== Question.questionMedia.LITERATURE) literature++;
