@@ -10,6 +10,11 @@ public class LoadingCanvasController : MonoBehaviour
 
     string whatAreWeLoading = string.Empty;
 
+    void OnEnable()
+    {
+        StartLoadingTextAnimation();
+    }
+
     public void StartLoadingTextAnimation()
     {
         // Codes come from MenuWindowManager.LoadingCanvasStart: 0 sync, 1 loading, 2 downloading.

@@ -356,3 +356,11 @@ public class MenuWindowManager : MonoBehaviour
     }
 
 }
+
+/// <summary>
+/// Screen numbers of ChangeMenu; the initCanvas is menu 1.
+/// </summary>
+public enum MWM_Menus
+{
+    MWM_M_INTRO = 1,
+}
