@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds the game's one scene in code, as Unity would load it: "_Manager" with the managers that
+/// stay active, one object per screen of MenuWindowManager, and every public field that the scripts
+/// read wired by reflection to an object named after the field.
+/// </summary>
+public static class GameScene
+{
+	// The screens, in MenuWindowManager's field order, with the components that their ChangeMenu case asks for.
+	static readonly Dictionary<string, Type[]> screens = new Dictionary<string, Type[]> {
+		["errorCanvas"] = new Type[0],
+		["initCanvas"] = new Type[0],
+		["numberOfPlayersCanvas"] = new Type[0],
+		["resumeCanvas"] = new[] { typeof(ResumeShowManager) },
+		["retreatCanvas"] = new Type[0],
+		["soloPlayerInfiniteCanvas"] = new[] { typeof(ResumeShowManager) },
+		["languageCanvas"] = new Type[0],
+		["infoCanvas"] = new[] { typeof(InfoWindowManager) },
+		["localAchievementsCanvas"] = new[] { typeof(BestScoresManager) },
+		["gameCanvas"] = new[] { typeof(ShowQuestionManager), typeof(BigImageQuestion) },
+		["endOfGameCanvas"] = new[] { typeof(EndOfGameShowManager), typeof(EnterNameTopScoreManager) },
+		["customGameCanvas"] = new[] { typeof(CustomGameCreationController) },
+		["categorySelectionCanvas"] = new[] { typeof(CategorySelectorController), typeof(CompleteProject.PurchaserController) },
+		["campaignCanvas"] = new[] { typeof(CampaignLoadManager) },
+		["feedUsCanvas"] = new Type[0],
+		["loadingCanvas"] = new[] { typeof(LoadingCanvasController) },
+		["personalADCanvas"] = new Type[0],
+		["smallMessageCanvas"] = new[] { typeof(SmallMessageManager) },
+		["achievementsCanvas"] = new Type[0],
+	};
+
+	// Components that the scripts get from the objects held in these fields.
+	static readonly Dictionary<string, Type[]> fieldObjects = new Dictionary<string, Type[]> {
+		["teamNameFrame"] = new[] { typeof(TeamNameChecker) },
+		["wildcardInfoFrame"] = new[] { typeof(WildcardsInfoController) },
+		["specialTestWindow"] = new[] { typeof(ResumeShowManager) },
+		["specialTestWindow2"] = new[] { typeof(EndOfGameShowManager) },
+		["questionImage"] = new[] { typeof(Image) },
+		["stageImage"] = new[] { typeof(Image) },
+		["scoreText"] = new[] { typeof(Text) },
+		["streakBonusText"] = new[] { typeof(Text) },
+		["notWildcardBonusText"] = new[] { typeof(Text) },
+		["timeBonusText"] = new[] { typeof(Text) },
+		["classificationText"] = new[] { typeof(Text) },
+		["wildcard1Button"] = new[] { typeof(Button) },
+		["wildcard2Button"] = new[] { typeof(Button) },
+		["wildcard3Button"] = new[] { typeof(Button) },
+		["wildcard4Button"] = new[] { typeof(Button) },
+	};
+
+	// Fields that hold an object that another field already holds.
+	static readonly Dictionary<string, string> sharedFields = new Dictionary<string, string> {
+		["FirstEntry.language_canvas"] = "MenuWindowManager.languageCanvas",
+		["SmallMessageManager.canvas"] = "MenuWindowManager.smallMessageCanvas",
+		["BigImageQuestion.smallImage"] = "ShowQuestionManager.questionImage",
+		["EndOfGameShowManager.rewardFrame"] = "FreeRewards.rewardFrame",
+		["YearsSliderController.sliderFrom"] = "CustomGameCreationController.slider_yearFrom",
+		["YearsSliderController.sliderTo"] = "CustomGameCreationController.slider_yearTo",
+		["YearsSliderController.textToShowFrom"] = "CustomGameCreationController.text_yearFrom",
+		["YearsSliderController.textToShowTo"] = "CustomGameCreationController.text_yearTo",
+		["SliderShower.slider"] = "CustomGameCreationController.slider_numberOfQuestions",
+	};
+
+	static readonly Type[] uiTypes = { typeof(Text), typeof(Image), typeof(Button), typeof(Slider), typeof(Toggle), typeof(Animator), typeof(AudioSource), typeof(LetterFit) };
+
+	public static GameObject Manager { get; private set; }
+
+	public static void Build()
+	{
+		SceneManager.Clear();
+		// The LanguageManager comes first: every later Start reads its string table.
+		Manager = SceneManager.CreateObject("_Manager", null, typeof(LanguageManager), typeof(MenuWindowManager), typeof(Stores.PurchaserProcessController),
+			typeof(PersistentInfo), typeof(TestCreation), typeof(GooglePlayManager), typeof(FreeRewards), typeof(BackgroundManager), typeof(DownloadImage),
+			typeof(SoundsManager), typeof(AudioSource), typeof(GoogleAdsManager), typeof(PersonalADCanvasManager), typeof(FacebookManager),
+			typeof(ExtraWildcardManagement), typeof(FlagManager), typeof(TitleManager), typeof(FirstEntry), typeof(SocialNetworksManager), typeof(OptionsPanelController));
+		MenuWindowManager mwm = Manager.GetComponent<MenuWindowManager>();
+		foreach (KeyValuePair<string, Type[]> screen in screens) {
+			GameObject canvas = SceneManager.CreateObject(screen.Key, null, screen.Value);
+			canvas.SetActive(screen.Key == "initCanvas");
+			typeof(MenuWindowManager).GetField(screen.Key).SetValue(mwm, canvas);
+		}
+		SceneManager.CreateObject("ErrorText", mwm.errorCanvas, typeof(Text));
+		SceneManager.CreateObject("downloadingFrame", mwm.languageCanvas).SetActive(false);
+		SceneManager.CreateObject("nameInput", mwm.endOfGameCanvas, typeof(Text));
+		SceneManager.CreateObject("yearsSlider", mwm.customGameCanvas, typeof(YearsSliderController));
+		SceneManager.CreateObject("questionsSlider", mwm.customGameCanvas, typeof(SliderShower));
+		Label(mwm.initCanvas, "Label_Play", "Label_BestScores", "Label_Rewards", "Label_Language");
+		Label(mwm.numberOfPlayersCanvas, "Label_QuickGame", "Label_CustomGame", "Label_Campaign");
+		Label(mwm.categorySelectionCanvas, "Label_Categories", "Label_Difficulty");
+		Label(mwm.resumeCanvas, "Label_NextQuestion");
+		Label(mwm.soloPlayerInfiniteCanvas, "Label_NextQuestion");
+		Label(mwm.campaignCanvas, "Label_Play");
+
+		for (int done = 0; ; ) {
+			List<Component> components = SceneManager.GetRootGameObjects().SelectMany(Components).ToList();
+			if (done == components.Count)
+				break;
+			done = components.Count;
+			foreach (Component component in components)
+				foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+					Wire(component, field);
+		}
+
+		ShowQuestionManager sqm = mwm.gameCanvas.GetComponent<ShowQuestionManager>();
+		sqm.letterFit.textVector = new[] { sqm.answer1Text, sqm.answer2Text, sqm.answer3Text, sqm.answer4Text };
+		YearsSliderController years = Find<YearsSliderController>();
+		years.letterFit.textVector = new[] { years.textToShowFrom, years.textToShowTo };
+		Manager.GetComponent<FreeRewards>().timming = 3;
+		Manager.GetComponent<SoundsManager>().aSource = Manager.GetComponent<AudioSource>();
+		Manager.GetComponent<Stores.PurchaserProcessController>().questionsFilesUrl = Environment.GetEnvironmentVariable("QUESTION_PACKS_URL") ?? string.Empty;
+	}
+
+	// Starts the scene as Unity does: OnEnable now, Start on the first frame.
+	public static void Start()
+	{
+		SceneManager.Load();
+		SceneManager.RunFrame(0);
+	}
+
+	public static T Find<T>() where T : Component
+	{
+		return (Resources.FindObjectsOfTypeAll(typeof(T)) as T[]).FirstOrDefault();
+	}
+
+	static void Label(GameObject parent, params string[] keys)
+	{
+		foreach (string key in keys)
+			SceneManager.CreateObject(key, parent, typeof(Text), typeof(LanguageManager));
+	}
+
+	static IEnumerable<Component> Components(GameObject gameObject)
+	{
+		return gameObject.Components.Concat(gameObject.children.SelectMany(Components));
+	}
+
+	static void Wire(Component component, FieldInfo field)
+	{
+		object value = field.GetValue(component);
+		if (value != null && !(value is Array array && array.Length == 0))
+			return;
+		Type type = field.FieldType;
+		if (sharedFields.TryGetValue(component.GetType().Name + "." + field.Name, out string shared))
+			value = Shared(shared, type);
+		else if (type == typeof(GameObject))
+			value = Child(component, field.Name, fieldObjects.TryGetValue(field.Name, out Type[] types) ? types : new Type[0]);
+		else if (uiTypes.Contains(type))
+			value = Child(component, field.Name, type).GetComponent(type);
+		else if (typeof(Component).IsAssignableFrom(type))
+			value = Resources.FindObjectsOfTypeAll(type).FirstOrDefault() ?? Child(component, field.Name, type).GetComponent(type);
+		else if (type == typeof(Text[]))
+			value = new[] { Child(component, field.Name, typeof(Text)).GetComponent<Text>() };
+		else if (type == typeof(Sprite))
+			value = Placeholder(field.Name);
+		else if (type == typeof(Sprite[]))
+			value = new[] { Placeholder(field.Name + "_0"), Placeholder(field.Name + "_1"), Placeholder(field.Name + "_2") };
+		else if (type == typeof(AudioClip))
+			value = new AudioClip { name = field.Name };
+		else
+			return;
+		field.SetValue(component, value);
+	}
+
+	static object Shared(string shared, Type type)
+	{
+		string[] parts = shared.Split('.');
+		Component owner = Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().First(c => c.GetType().Name == parts[0]);
+		FieldInfo field = owner.GetType().GetField(parts[1]);
+		Wire(owner, field);
+		object value = field.GetValue(owner);
+		return value is GameObject gameObject && type != typeof(GameObject) ? gameObject.GetComponent(type) : value;
+	}
+
+	static GameObject Child(Component owner, string name, params Type[] types)
+	{
+		GameObject child = SceneManager.CreateObject(name, owner.gameObject, types);
+		string lower = name.ToLowerInvariant();
+		child.SetActive(!new[] { "frame", "canvas", "window", "panel", "console" }.Any(lower.Contains) && name != "op");
+		return child;
+	}
+
+	static Sprite Placeholder(string name)
+	{
+		return Sprite.Create(new Texture2D(new byte[0]) { name = name }, new Rect(0, 0, 0, 0), new Vector2(0.5f, 0.5f));
+	}
+}
