@@ -273,11 +273,11 @@ namespace SaveFilesManager
 
             if (savedUser.UserAttributes.ContainsKey(_valueTag))
             {
-                savedUser.UserAttributes[_valueTag] = _value;
+                savedUser.UserAttributes[_valueTag] = _value.ToString(this.spanishCulture);
             }
             else
             {
-                savedUser.UserAttributes.Add(_valueTag, _value);
+                savedUser.UserAttributes.Add(_valueTag, _value.ToString(this.spanishCulture));
             }
 
             if (isNewUser)
@@ -303,11 +303,11 @@ namespace SaveFilesManager
 
             if (savedUser.UserAttributes.ContainsKey(_valueTag))
             {
-                savedUser.UserAttributes[_valueTag] = _value;
+                savedUser.UserAttributes[_valueTag] = _value.ToString(this.spanishCulture);
             }
             else
             {
-                savedUser.UserAttributes.Add(_valueTag, _value);
+                savedUser.UserAttributes.Add(_valueTag, _value.ToString(this.spanishCulture));
             }
 
             if (isNewUser)
