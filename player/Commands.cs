@@ -139,10 +139,13 @@ public static class Commands
 		StringBuilder line = new StringBuilder();
 		Text text = gameObject.GetComponent<Text>();
 		Button button = gameObject.GetComponent<Button>();
-		if (depth == 0 || gameObject.children.Count > 0)
+		Animator animator = gameObject.GetComponent<Animator>();
+		if (depth == 0 || GameScene.IsFrame(gameObject.name))
 			line.Append("[" + gameObject.name + "]");
 		else if (text != null && !string.IsNullOrEmpty(text.text))
 			line.Append(gameObject.name + ": " + text.text.Replace("\n", " / "));
+		else if (animator != null)
+			line.Append(gameObject.name + (animator.GetBool("dead") ? " (lost)" : " (alive)"));
 		if (button != null)
 			line.Append((line.Length > 0 ? " " : gameObject.name + " ") + (button.interactable ? "(button)" : "(button, disabled)"));
 		if (line.Length > 0)

@@ -44,6 +44,8 @@ public static class GameScene
 		["specialTestWindow2"] = new[] { typeof(EndOfGameShowManager) },
 		["questionImage"] = new[] { typeof(Image) },
 		["stageImage"] = new[] { typeof(Image) },
+		["FB_button"] = new[] { typeof(Image) },
+		["Twitter_button"] = new[] { typeof(Image) },
 		["scoreText"] = new[] { typeof(Text) },
 		["streakBonusText"] = new[] { typeof(Text) },
 		["notWildcardBonusText"] = new[] { typeof(Text) },
@@ -71,6 +73,14 @@ public static class GameScene
 	static readonly Type[] uiTypes = { typeof(Text), typeof(Image), typeof(Button), typeof(Slider), typeof(Toggle), typeof(Animator), typeof(AudioSource), typeof(LetterFit) };
 
 	public static GameObject Manager { get; private set; }
+
+	static GameScene()
+	{
+		// Each life shown is an Animator with a "dead" bool.
+		for (int i = 1; i <= 4; i++)
+			foreach (string life in new[] { "life" + i, "live" + i, "live" + i + "_for1" })
+				fieldObjects[life] = new[] { typeof(Animator) };
+	}
 
 	public static void Build()
 	{
@@ -177,11 +187,19 @@ public static class GameScene
 		return value is GameObject gameObject && type != typeof(GameObject) ? gameObject.GetComponent(type) : value;
 	}
 
+	// A frame starts hidden; a button carries a Button.
+	public static bool IsFrame(string name)
+	{
+		string lower = name.ToLowerInvariant();
+		return new[] { "frame", "canvas", "window", "panel", "console" }.Any(lower.Contains) || name == "op";
+	}
+
 	static GameObject Child(Component owner, string name, params Type[] types)
 	{
+		if (name.ToLowerInvariant().Contains("button") && !types.Contains(typeof(Button)))
+			types = types.Append(typeof(Button)).ToArray();
 		GameObject child = SceneManager.CreateObject(name, owner.gameObject, types);
-		string lower = name.ToLowerInvariant();
-		child.SetActive(!new[] { "frame", "canvas", "window", "panel", "console" }.Any(lower.Contains) && name != "op");
+		child.SetActive(!IsFrame(name));
 		return child;
 	}
 
