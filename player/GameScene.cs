@@ -68,6 +68,8 @@ public static class GameScene
 		["YearsSliderController.textToShowFrom"] = "CustomGameCreationController.text_yearFrom",
 		["YearsSliderController.textToShowTo"] = "CustomGameCreationController.text_yearTo",
 		["SliderShower.slider"] = "CustomGameCreationController.slider_numberOfQuestions",
+		// The name entry saves through the end screen's manager, not the special test window's.
+		["EnterNameTopScoreManager.eogsm"] = "MenuWindowManager.endOfGameCanvas",
 	};
 
 	static readonly Type[] uiTypes = { typeof(Text), typeof(Image), typeof(Button), typeof(Slider), typeof(Toggle), typeof(Animator), typeof(AudioSource), typeof(LetterFit) };
