@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.UI;
 using Xunit;
@@ -69,6 +70,42 @@ public class QuickGameTests
 
 		Game.Do("click MenuWindowManager ChangeMenu 8");
 		Assert.Contains(" - " + score + ": Ana\n", Game.Get<BestScoresManager>().Text_BestScoresShown.text);
+	}
+
+	[Fact]
+	public void WildcardsHelpOncePerQuestionAndATimeoutTakesALife()
+	{
+		StartQuick(1);
+		PersistentInfo pi = Game.Get<PersistentInfo>();
+		ShowQuestionManager sqm = Game.Get<ShowQuestionManager>();
+		Game.Do("click soloPlayerInfiniteCanvas CheckIfNextQuestionAndContinue 9");
+		int correct = CorrectButton();
+		Button[] buttons = { sqm.b1, sqm.b2, sqm.b3, sqm.b4 };
+
+		Game.Do("click ShowQuestionManager WildcardButtonPush 2");
+		Assert.True(buttons[correct - 1].interactable);
+		Assert.Equal(2, buttons.Count(b => !b.interactable));
+		Assert.False(sqm.wildcard2Button.GetComponent<Button>().interactable);
+		Assert.Equal("0", sqm.text_wildcard2Amount.text);
+
+		int wrong = Array.FindIndex(buttons, b => b.interactable && b != buttons[correct - 1]) + 1;
+		Game.Do("click ShowQuestionManager WildcardButtonPush 4", "click ShowQuestionManager ManageChosenButton " + wrong);
+		Assert.Equal(4, pi.GetNumberOfLives(1));
+		Assert.False(sqm.nextButton.activeSelf);
+		Assert.False(buttons[wrong - 1].interactable);
+
+		Game.Do("click ShowQuestionManager WildcardButtonPush 1", "wait 1.05");
+		Assert.Equal("59", sqm.timeCounterText.text);
+		string question = sqm.questionText.text;
+		Game.Do("click ShowQuestionManager WildcardButtonPush 3");
+		Assert.NotEqual(question, sqm.questionText.text);
+		Assert.Equal(0, pi.GetAmountWildcard(3, 1));
+		Assert.False(sqm.wildcard3Button.GetComponent<Button>().interactable);
+
+		Game.Do("wait 36");
+		Assert.Equal(LanguageManager.getString("Text_TimeOver"), sqm.timeCounterText.text);
+		Assert.Equal(3, pi.GetNumberOfLives(1));
+		Assert.True(sqm.nextButton.activeSelf);
 	}
 
 	[Fact]
