@@ -31,7 +31,7 @@ public static class GameScene
 		["campaignCanvas"] = new[] { typeof(CampaignLoadManager) },
 		["feedUsCanvas"] = new Type[0],
 		["loadingCanvas"] = new[] { typeof(LoadingCanvasController) },
-		["personalADCanvas"] = new Type[0],
+		["personalADCanvas"] = new[] { typeof(PersonalADCanvasManager) },
 		["smallMessageCanvas"] = new[] { typeof(SmallMessageManager) },
 		["achievementsCanvas"] = new Type[0],
 	};
@@ -90,7 +90,7 @@ public static class GameScene
 		// The LanguageManager comes first: every later Start reads its string table.
 		Manager = SceneManager.CreateObject("_Manager", null, typeof(LanguageManager), typeof(MenuWindowManager), typeof(Stores.PurchaserProcessController),
 			typeof(PersistentInfo), typeof(TestCreation), typeof(GooglePlayManager), typeof(FreeRewards), typeof(BackgroundManager), typeof(DownloadImage),
-			typeof(SoundsManager), typeof(AudioSource), typeof(GoogleAdsManager), typeof(PersonalADCanvasManager), typeof(FacebookManager),
+			typeof(SoundsManager), typeof(AudioSource), typeof(GoogleAdsManager), typeof(FacebookManager),
 			typeof(ExtraWildcardManagement), typeof(FlagManager), typeof(TitleManager), typeof(FirstEntry), typeof(SocialNetworksManager), typeof(OptionsPanelController));
 		MenuWindowManager mwm = Manager.GetComponent<MenuWindowManager>();
 		foreach (KeyValuePair<string, Type[]> screen in screens) {

@@ -494,9 +494,7 @@ public class SaveDataBundle
 		bestScore_19   = (Configuracion.getScore("bestScore_19"));
 		bestScore_19_name   = (Configuracion.getScore("bestScore_19_name"));
 		bestScore_20   = (Configuracion.getScore("bestScore_20"));
-		// Slot 20's name is not read from the score store. It is set to this fixed text, which
-		// GetParameter returns and LoadConfig writes back.
-		bestScore_20_name   = ("Patatín Patatán");
+		bestScore_20_name   = (Configuracion.getScore("bestScore_20_name"));
 		
 		/// Purchases
 		com_unity3d_questionspack_packagesimpsons   = (Configuracion.getPurchase(PurchaserController.GetProductIDWithValidConfigCharacters("com.unity3d.questionspack.packagesimpsons")));
