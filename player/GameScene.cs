@@ -70,6 +70,11 @@ public static class GameScene
 		["SliderShower.slider"] = "CustomGameCreationController.slider_numberOfQuestions",
 		// The name entry saves through the end screen's manager, not the special test window's.
 		["EnterNameTopScoreManager.eogsm"] = "MenuWindowManager.endOfGameCanvas",
+		// The wildcard info frame starts its slider from the amounts shown in the wildcards frame.
+		["WildcardsInfoController.text_wildcardAmount1"] = "CustomGameCreationController.text_numberWildcard1",
+		["WildcardsInfoController.text_wildcardAmount2"] = "CustomGameCreationController.text_numberWildcard2",
+		["WildcardsInfoController.text_wildcardAmount3"] = "CustomGameCreationController.text_numberWildcard3",
+		["WildcardsInfoController.text_wildcardAmount4"] = "CustomGameCreationController.text_numberWildcard4",
 	};
 
 	static readonly Type[] uiTypes = { typeof(Text), typeof(Image), typeof(Button), typeof(Slider), typeof(Toggle), typeof(Animator), typeof(AudioSource), typeof(LetterFit) };
@@ -124,6 +129,11 @@ public static class GameScene
 		sqm.letterFit.textVector = new[] { sqm.answer1Text, sqm.answer2Text, sqm.answer3Text, sqm.answer4Text };
 		YearsSliderController years = Find<YearsSliderController>();
 		years.letterFit.textVector = new[] { years.textToShowFrom, years.textToShowTo };
+		// The wildcard info frame's amount label, which shows its slider and is passed to UpdateWildcardFrame.
+		WildcardsInfoController wildcardInfo = Find<WildcardsInfoController>();
+		SliderShower amount = SceneManager.CreateObject("text_wildcardAmount", wildcardInfo.gameObject, typeof(Text), typeof(SliderShower)).GetComponent<SliderShower>();
+		amount.slider = wildcardInfo.slider_amount;
+		amount.textToShowSlider = amount.GetComponent<Text>();
 		Manager.GetComponent<FreeRewards>().timming = 3;
 		Manager.GetComponent<SoundsManager>().aSource = Manager.GetComponent<AudioSource>();
 		Manager.GetComponent<Stores.PurchaserProcessController>().questionsFilesUrl = Environment.GetEnvironmentVariable("QUESTION_PACKS_URL") ?? string.Empty;

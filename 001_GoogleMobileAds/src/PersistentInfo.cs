@@ -131,7 +131,6 @@ public class PersistentInfo : MonoBehaviour
         isFirstQuestion = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
-        tc.CrearTest(2); /* Crear lista de preguntas. 2 = playCampaign, con número de preguntas infinitas y parando al final de la partida */
         listaQuestionsIndex = 0;
 
         teams_name = new List<string>();
@@ -212,6 +211,8 @@ public class PersistentInfo : MonoBehaviour
             // answers, target and campaignDifficulty keep their previous values.
             Debug.LogError("difficulty error: " + _difficulty);
         }
+        // After the difficulty block: the question filter reads campaignDifficulty.
+        tc.CrearTest(2); /* Crear lista de preguntas. 2 = playCampaign, con número de preguntas infinitas y parando al final de la partida */
     
         nextTeam = 1;
     }
