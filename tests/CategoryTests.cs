@@ -88,6 +88,7 @@ public class CategoryTests
 			Configuracion.changePurchase(id, "N");
 			if (File.Exists(file))
 				File.Delete(file);
+			Directory.Delete(pack, true);
 			Csc.AllCategoriesSelected(1);
 		}
 	}
