@@ -211,7 +211,7 @@ public static class GameScene
 		if (name.ToLowerInvariant().Contains("button") && !types.Contains(typeof(Button)))
 			types = types.Append(typeof(Button)).ToArray();
 		GameObject child = SceneManager.CreateObject(name, owner.gameObject, types);
-		child.SetActive(!IsFrame(name));
+		child.SetActive(!IsFrame(name) || types.Any(uiTypes.Contains));
 		return child;
 	}
 

@@ -62,9 +62,9 @@ namespace UnityEngine
 					stack.Push(nested);
 					continue;
 				}
-				float now = SceneManager.time;
 				if (current is WaitForSeconds wait) {
-					float until = now + wait.seconds;
+					// A small margin, so that time added up in steps is not a step late.
+					double until = SceneManager.time + wait.seconds - 1e-6;
 					waitingFor = () => SceneManager.time >= until;
 				} else if (current is WWW www) {
 					waitingFor = () => www.isDone;

@@ -18,7 +18,7 @@ namespace UnityEngine.SceneManagement
 		private static List<Action> deferred = new List<Action>();
 		private static bool loaded;
 
-		public static float time { get; private set; }
+		public static double time { get; private set; }
 		public static int frameCount { get; private set; }
 
 		public static GameObject CreateObject(string name, GameObject parent, params Type[] components)
