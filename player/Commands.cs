@@ -140,7 +140,7 @@ public static class Commands
 		Text text = gameObject.GetComponent<Text>();
 		Button button = gameObject.GetComponent<Button>();
 		Animator animator = gameObject.GetComponent<Animator>();
-		if (depth == 0 || GameScene.IsFrame(gameObject.name) && text == null)
+		if (depth == 0 || GameScene.IsFrame(gameObject.name) && gameObject.GetComponent<Graphic>() == null)
 			line.Append("[" + gameObject.name + "]");
 		else if (text != null && !string.IsNullOrEmpty(text.text))
 			line.Append(gameObject.name + ": " + text.text.Replace("\n", " / "));
