@@ -71,7 +71,7 @@ public static class Commands
 		} else {
 			found = all.Where(c => c.gameObject.name == name).OrderBy(c => !c.gameObject.activeInHierarchy).FirstOrDefault()
 				?? all.FirstOrDefault(c => c.GetType().Name == name)
-				?? Empty(SceneManagement().FirstOrDefault(o => o.name == name));
+				?? Empty(SceneManager.AllObjects().FirstOrDefault(o => o.name == name));
 		}
 		if (found == null)
 			throw new ArgumentException("Unknown target: " + name);
@@ -82,16 +82,6 @@ public static class Commands
 	static Component Empty(GameObject gameObject)
 	{
 		return gameObject == null ? null : gameObject.GetComponent<Component>() ?? gameObject.AddComponent<Component>();
-	}
-
-	static System.Collections.Generic.IEnumerable<GameObject> SceneManagement()
-	{
-		return SceneManager.GetRootGameObjects().SelectMany(Tree);
-	}
-
-	static System.Collections.Generic.IEnumerable<GameObject> Tree(GameObject gameObject)
-	{
-		return new[] { gameObject }.Concat(gameObject.children.SelectMany(Tree));
 	}
 
 	static void Click(Component target, string[] call, TextWriter output)

@@ -116,7 +116,7 @@ public static class GameScene
 		Label(mwm.campaignCanvas, "Label_Play");
 
 		for (int done = 0; ; ) {
-			List<Component> components = SceneManager.GetRootGameObjects().SelectMany(Components).ToList();
+			List<Component> components = SceneManager.AllObjects().SelectMany(o => o.Components).ToList();
 			if (done == components.Count)
 				break;
 			done = components.Count;
@@ -155,11 +155,6 @@ public static class GameScene
 	{
 		foreach (string key in keys)
 			SceneManager.CreateObject(key, parent, typeof(Text), typeof(LanguageManager));
-	}
-
-	static IEnumerable<Component> Components(GameObject gameObject)
-	{
-		return gameObject.Components.Concat(gameObject.children.SelectMany(Components));
 	}
 
 	static void Wire(Component component, FieldInfo field)

@@ -86,7 +86,8 @@ namespace UnityEngine.SceneManagement
 				RunFrame(Math.Min(step, left));
 		}
 
-		internal static IEnumerable<GameObject> AllObjects()
+		// Every object of the scene, active or not, parents before their children.
+		public static IEnumerable<GameObject> AllObjects()
 		{
 			Stack<GameObject> stack = new Stack<GameObject>(roots.AsEnumerable().Reverse());
 			while (stack.Count > 0) {
