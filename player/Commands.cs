@@ -28,7 +28,7 @@ public static class Commands
 				Show(output);
 				break;
 			case "wait":
-				SceneManager.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+				SceneManager.Run(double.Parse(words[1], CultureInfo.InvariantCulture));
 				break;
 			case "click":
 				Click(Target(words[1]), words[2].Split(new[] { ' ' }, 2), output);
@@ -117,7 +117,7 @@ public static class Commands
 		return text;
 	}
 
-	// The active screens and frames, with the text of every active Text and the state of their buttons.
+	// The active screens and frames, with the text of every active Text, the sprite of every active Image and the state of their buttons.
 	public static void Show(TextWriter output)
 	{
 		foreach (GameObject root in SceneManager.GetRootGameObjects().Where(o => o.activeSelf))
@@ -130,10 +130,13 @@ public static class Commands
 		Text text = gameObject.GetComponent<Text>();
 		Button button = gameObject.GetComponent<Button>();
 		Animator animator = gameObject.GetComponent<Animator>();
+		Image image = gameObject.GetComponent<Image>();
 		if (depth == 0 || GameScene.IsFrame(gameObject.name) && gameObject.GetComponent<Graphic>() == null)
 			line.Append("[" + gameObject.name + "]");
 		else if (text != null && !string.IsNullOrEmpty(text.text))
 			line.Append(gameObject.name + ": " + text.text.Replace("\n", " / "));
+		else if (image != null && image.sprite != null)
+			line.Append(gameObject.name + ": " + image.sprite.name);
 		else if (animator != null)
 			line.Append(gameObject.name + (animator.GetBool("dead") ? " (lost)" : " (alive)"));
 		if (button != null)

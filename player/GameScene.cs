@@ -75,7 +75,12 @@ public static class GameScene
 		["WildcardsInfoController.text_wildcardAmount2"] = "CustomGameCreationController.text_numberWildcard2",
 		["WildcardsInfoController.text_wildcardAmount3"] = "CustomGameCreationController.text_numberWildcard3",
 		["WildcardsInfoController.text_wildcardAmount4"] = "CustomGameCreationController.text_numberWildcard4",
+		// The team name frame's one error label, cleared when the frame opens.
+		["TeamNameChecker.errorNameText"] = "CustomGameCreationController.text_errorTeamName",
 	};
+
+	// Fields that hold a canvas of its own, at the scene's root as the screens are.
+	static readonly string[] rootFields = { "canvasSpecialTest" };
 
 	static readonly Type[] uiTypes = { typeof(Text), typeof(Image), typeof(Button), typeof(Slider), typeof(Toggle), typeof(Animator), typeof(AudioSource), typeof(LetterFit) };
 
@@ -205,7 +210,7 @@ public static class GameScene
 	{
 		if (name.ToLowerInvariant().Contains("button") && !types.Contains(typeof(Button)))
 			types = types.Append(typeof(Button)).ToArray();
-		GameObject child = SceneManager.CreateObject(name, owner.gameObject, types);
+		GameObject child = SceneManager.CreateObject(name, rootFields.Contains(name) ? null : owner.gameObject, types);
 		child.SetActive(!IsFrame(name) || types.Any(uiTypes.Contains));
 		return child;
 	}

@@ -22,6 +22,7 @@ public class EventTests
 			Assert.True(Csc.noCategoryFrame.activeSelf && !Csc.canvasSpecialTest.activeSelf);
 			Game.Do("click CategorySelectorController ChangeCategoryValue Art", "click CategorySelectorController CheckCategoriesForSpecialTest");
 			Assert.True(Csc.canvasSpecialTest.activeSelf && !Game.Screen("categorySelectionCanvas").activeSelf);
+			Assert.Contains("[canvasSpecialTest]", Game.Show());
 
 			Game.Do("click PersistentInfo StartExpotakuZaragoza2016Test", "click MenuWindowManager ChangeMenu 9", "click canvasSpecialTest SetActive false");
 			Assert.Equal("Expotaku", Game.Get<ShowQuestionManager>().teamName.text);

@@ -50,6 +50,7 @@ public class ImageQuestionTests
 		Assert.Equal("Which figure is it?", question.questionTextImage.text);
 		Sprite image = question.questionImage.GetComponent<Image>().sprite;
 		Assert.Equal(new[] { 2, 3 }, new[] { image.texture.width, image.texture.height });
+		Assert.Contains("questionImage: file://" + Path.Combine(Application.persistentDataPath, "image-question.png"), Game.Show());
 
 		BigImageQuestion big = Game.Get<BigImageQuestion>();
 		Game.Do("click BigImageQuestion OpenBigImage");

@@ -59,7 +59,7 @@ namespace UnityEngine.SceneManagement
 			deferred.Add(callback);
 		}
 
-		public static void RunFrame(float deltaTime)
+		public static void RunFrame(double deltaTime)
 		{
 			time += deltaTime;
 			frameCount++;
@@ -79,11 +79,12 @@ namespace UnityEngine.SceneManagement
 			coroutines.RemoveAll(c => c.finished);
 		}
 
-		// Runs frames of at most step seconds until that much game time has passed.
-		public static void Run(float seconds, float step = 0.1f)
+		// Runs frames of at most step seconds until exactly that much game time has passed.
+		public static void Run(double seconds, double step = 0.1)
 		{
-			for (float left = seconds; left > 0.0001f; left -= step)
-				RunFrame(Math.Min(step, left));
+			double end = time + seconds;
+			while (time < end)
+				RunFrame(Math.Min(step, end - time));
 		}
 
 		// Every object of the scene, active or not, parents before their children.
