@@ -113,6 +113,11 @@ public static class GameScene
 		SceneManager.CreateObject("nameInput", mwm.endOfGameCanvas, typeof(Text));
 		SceneManager.CreateObject("yearsSlider", mwm.customGameCanvas, typeof(YearsSliderController));
 		SceneManager.CreateObject("questionsSlider", mwm.customGameCanvas, typeof(SliderShower));
+		// The enlarged image is shown inside its frame.
+		BigImageQuestion big = mwm.gameCanvas.GetComponent<BigImageQuestion>();
+		big.bigImageFrame = SceneManager.CreateObject("bigImageFrame", mwm.gameCanvas);
+		big.bigImageFrame.SetActive(false);
+		big.bigImage = SceneManager.CreateObject("bigImage", big.bigImageFrame, typeof(Image)).GetComponent<Image>();
 		Label(mwm.initCanvas, "Label_Play", "Label_BestScores", "Label_Rewards", "Label_Language");
 		Label(mwm.numberOfPlayersCanvas, "Label_QuickGame", "Label_CustomGame", "Label_Campaign");
 		Label(mwm.categorySelectionCanvas, "Label_Categories", "Label_Difficulty");
