@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using SaveFilesManager;
 using Xunit;
@@ -9,6 +10,8 @@ public class SaveFilesTests
 	public void ValuesOfTwoUsersAreSavedHexEncodedAndReadBackByAFreshLoad()
 	{
 		string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-GB"); // a dot-decimal culture: the file keeps the Spanish format
 		SaveFiles saves = SaveFiles.Instance;
 		saves.SaveFilePath = path;
 		saves.SetValueIntByUserID("ana", "Level", 3);
@@ -19,6 +22,7 @@ public class SaveFilesTests
 		saves.SetValueFloatByUserID("luis", "Speed", 1.5f);
 		saves.SetValueByUserID("luis", "Name", "Lu");
 		saves.AppendValueStringByUserID("luis", "Name", "is");
+		saves.SetValueByUserID("luis", "Icon", "\U0001F600"); // two UTF-16 code units
 		saves.SaveContentIntoFile();
 
 		string hexa = File.ReadAllText(path);
@@ -32,8 +36,10 @@ public class SaveFilesTests
 		Assert.Equal(12.75, saves.GetValueDoubleByUserID("ana", "Time"));
 		Assert.Equal(1.5f, saves.GetValueFloatByUserID("luis", "Speed"));
 		Assert.Equal("Luis", saves.GetValueByUserID("luis", "Name"));
+		Assert.Equal("\U0001F600", saves.GetValueByUserID("luis", "Icon"));
 		Assert.Null(saves.GetValueIntByUserID("luis", "Level"));
 		Assert.Equal(string.Empty, saves.GetValueByUserID("nobody", "Name"));
+		CultureInfo.CurrentCulture = culture;
 	}
 
 	[Fact]

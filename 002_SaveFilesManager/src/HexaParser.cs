@@ -21,7 +21,6 @@ namespace SaveFilesManager
 			{
 				var intValue = System.Convert.ToInt32(s, 16);
 				intValue -= EncryptionOffest;
-				char.ConvertFromUtf32(intValue);
 				return (char)intValue;
 			}
 

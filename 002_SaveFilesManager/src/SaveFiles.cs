@@ -6,8 +6,9 @@ namespace SaveFilesManager
     using System.Xml;
 
     /// <summary>
-    /// Holds one user's ID and a table of named values; values set by the typed setters keep their
-    /// boxed type until saved, while loaded values are always strings.
+    /// Holds one user's ID and a table of named values; values set by the int setter keep their
+    /// boxed type until saved, the double and float setters store Spanish-formatted text, and
+    /// loaded values are always strings.
     /// </summary>
     public class SavedUser
     {
