@@ -38,7 +38,8 @@ public class CampaignTests
 
 	static CampaignLoadManager Map => Game.Get<CampaignLoadManager>();
 
-	// Seven right answers (60 points each) beat the easy target of 400; four wrong ones end the game.
+	// Seven right answers (62 points each: 45 for the time, 10 for the difficulty, 2 for the stage's one
+	// category, 5 without wildcards) beat the easy target of 400; four wrong ones end the game.
 	static void PlayStage(string stage, int right)
 	{
 		Game.Do("click CampaignLoadManager LoadStage " + stage, "click CampaignLoadManager PlayButton");
@@ -65,7 +66,7 @@ public class CampaignTests
 			EndOfGameShowManager end = Game.Screen("endOfGameCanvas").GetComponent<EndOfGameShowManager>();
 			Assert.Equal(LanguageManager.getString("Text_StageBeat"), end.winnerTeamText.text);
 			int score = Game.Get<PersistentInfo>().GetScore();
-			Assert.True(score >= 400);
+			Assert.Equal(7 * 62, score);
 			Assert.Equal(score.ToString(), Configuracion.getConfig("campaign_easy_score_3"));
 			Assert.Equal(new[] { "1", "1", "0" }, new[] { 5, 6, 4 }.Select(n => Configuracion.getConfig("campaign_easy_" + n)));
 

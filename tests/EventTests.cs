@@ -39,6 +39,11 @@ public class EventTests
 			EndOfGameShowManager end = Window("specialTestWindow2").GetComponent<EndOfGameShowManager>();
 			Assert.True(end.gameObject.activeSelf && !resume.gameObject.activeSelf);
 			Assert.Contains(LanguageManager.getString("Text_TotalScore") + score, end.resumeText.text);
+
+			// No question passes the filter (no image question in these categories): the game ends.
+			Game.Get<TestCreation>().imageTesting = true;
+			Game.Do("click PersistentInfo StartExpotakuZaragoza2016Test", "click MenuWindowManager ChangeMenu 9");
+			Assert.True(Game.Screen("endOfGameCanvas").activeSelf && !Game.Screen("gameCanvas").activeSelf);
 		} finally {
 			Csc.AllCategoriesSelected(1);
 		}

@@ -49,6 +49,13 @@ public class GooglePlayTests
 		Assert.Contains("ACHIEVEMENT_ID_13: 4 steps", shown);
 		Assert.Contains("ACHIEVEMENT_ID_10: 0 steps", shown);
 		Assert.Contains("LEADERBOARD_ID_1: 0", shown);
+
+		int best = -1;
+		GooglePlayManager play = Game.Get<GooglePlayManager>();
+		play.ReportScore(2, 250);
+		play.ReadBestScore(2, score => best = score);
+		Game.Do("wait 0"); // the scores load on a later frame
+		Assert.Equal(250, best);
 	}
 
 	[Fact]
@@ -98,6 +105,13 @@ public class GooglePlayTests
 			Configuracion.changeConfig("extraW1", "9");
 			Game.Do("click GooglePlayManager LoadFromCloud", "wait 1");
 			Assert.Equal("9", Configuracion.getConfig("extraW1"));
+
+			// A failed open of the start-up load writes nothing over the cloud save.
+			string save = Path.Combine(Application.persistentDataPath, "PlayGamesSaves", "TF_savedGame.sav");
+			byte[] cloud = File.ReadAllBytes(save);
+			Game.Get<GooglePlayManager>().SavedGameOpened(GooglePlayGames.BasicApi.SavedGame.SavedGameRequestStatus.BadInput, null);
+			Game.Do("wait 1");
+			Assert.Equal(cloud, File.ReadAllBytes(save));
 
 			Assert.Null(SaveDataBundle.FromByteArray(new byte[] { 1, 2, 3 }));
 			Assert.StartsWith("Error when reading stream", GameObject.Find("ErrorText").GetComponent<UnityEngine.UI.Text>().text);

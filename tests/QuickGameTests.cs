@@ -53,6 +53,15 @@ public class QuickGameTests
 		Assert.True(sqm.continueFrame.activeSelf);
 		Assert.Equal(score, pi.GetScore());
 
+		AdColony.VideosSkipped = true; // a skipped continue video gives no life
+		try {
+			Game.Do("click ShowQuestionManager ManageContinueFrameContinueVideoButton");
+		} finally {
+			AdColony.VideosSkipped = false;
+		}
+		Assert.Equal(0, pi.GetNumberOfLives(1));
+		Assert.True(sqm.continueFrame.activeSelf);
+
 		Game.Do("click ShowQuestionManager ManageContinueFrameExitButton");
 		EndOfGameShowManager eog = Game.Screen("endOfGameCanvas").GetComponent<EndOfGameShowManager>();
 		Assert.True(Game.Screen("endOfGameCanvas").activeSelf);

@@ -24,9 +24,15 @@ public class RewardsTests
 		string[] saved = pools.Select(Configuracion.getConfig).ToArray();
 		try {
 			Configuracion.changeConfig("cog", "4");
-			UnityEngine.Random.InitState(0); // rolls 0.73: one cog
-			Game.Do("click MenuWindowManager ChangeMenu 16", "click FreeRewards WatchVideo");
 			FreeRewards rewards = Game.Get<FreeRewards>();
+			AdColony.VideosSkipped = true;
+			Game.Do("click MenuWindowManager ChangeMenu 16", "click FreeRewards WatchVideo");
+			AdColony.VideosSkipped = false;
+			Assert.False(rewards.rewardFrame.activeSelf); // a skipped video gives nothing
+			Assert.Equal(4, Setting("cog"));
+
+			UnityEngine.Random.InitState(0); // rolls 0.73: one cog
+			Game.Do("click FreeRewards WatchVideo");
 			Assert.True(rewards.rewardFrame.activeSelf);
 			Assert.Equal("1 " + LanguageManager.getString("Text_Cognitios"), rewards.text_Reward.text);
 			Assert.Equal(5, Setting("cog"));
@@ -40,6 +46,7 @@ public class RewardsTests
 			Assert.True(shop.B1.interactable);
 			Assert.False(shop.B2.interactable || shop.B3.interactable || shop.B4.interactable);
 		} finally {
+			AdColony.VideosSkipped = false;
 			Restore(saved);
 		}
 	}

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using SaveFilesManager;
@@ -30,6 +32,23 @@ public class StartTests
 		} finally {
 			Configuracion.changeConfig("cloudAutosave", "1");
 		}
+
+		// A start with some save files missing installs them and keeps the saved scores and player data.
+		string kept = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		Directory.CreateDirectory(kept + "/GameConfig");
+		File.WriteAllText(kept + "/GameConfig/sco.xml", File.ReadAllText(Install.getFichScores()).Replace("<Item name=\"bestScore_1\">0</Item>", "<Item name=\"bestScore_1\">500</Item>"));
+		File.WriteAllText(kept + "/PD.xml", "<PlayerData><ListPlayerData><PlayerData PlayerData=\"Ana\" /></ListPlayerData></PlayerData>");
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
+		start.Environment["UNITY_PERSISTENT_DATA_PATH"] = kept;
+		using (Process player = Process.Start(start)) {
+			player.StandardInput.Close();
+			player.StandardOutput.ReadToEnd();
+			player.WaitForExit();
+		}
+		Assert.True(File.Exists(kept + "/GameConfig/config.xml"));
+		Assert.Contains("<Item name=\"bestScore_1\">500</Item>", File.ReadAllText(kept + "/GameConfig/sco.xml"));
+		Assert.Contains("PlayerData=\"Ana\"", File.ReadAllText(kept + "/PD.xml"));
+		Directory.Delete(kept, true);
 	}
 
 	[Fact]

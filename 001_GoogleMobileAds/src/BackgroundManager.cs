@@ -116,7 +116,8 @@ public class BackgroundManager : MonoBehaviour
 
 
 	/// <summary>
-	/// Sprites are loaded from Resources on every tick rather than cached; steps outside 0..7 only
+	/// Sprites are loaded from Resources on every tick rather than cached; step 8, the counter's
+	/// value right after a reset, shows the same sprite as step 0; other steps outside 0..7 only
 	/// log.
 	/// </summary>
 	private void SetBackground (int _step)
@@ -151,6 +152,7 @@ public class BackgroundManager : MonoBehaviour
 			currentImage.sprite = Resources.Load<Sprite> ("Background/B_2");
 			break;
 
+		case 8:
 		case 0:
 			currentImage.sprite = Resources.Load<Sprite> ("Background/B_1");
 			break;

@@ -77,15 +77,17 @@ public class FreeRewards : MonoBehaviour
 
 	public void WatchVideo()
 	{
-		// The reward is granted right after the play call returns, without waiting for any
-		// completion result from the video.
-		persistent_info.PlayAVideoContinue ("YOUR_VIDEO_ZONE_ID");
-		MakeReward ();
+		// The reward waits for the video's result and is granted only for a video watched to the
+		// end; a skipped video, or none ready, gives nothing.
+		persistent_info.PlayAVideoContinue ("YOUR_VIDEO_ZONE_ID", (bool watched) => {
+			if (watched)
+				MakeReward ();
+			ShowResumeText2();
+			ShowResumeText();
+		});
 		// Availability is re-checked for the menu now on screen, so its offer icon hides once no
 		// further video is ready.
 		CheckVideoAvaliable (mwm.GetCurrentMenu ());
-		ShowResumeText2();
-		ShowResumeText();
 	}
 
 	/// <summary>

@@ -103,7 +103,8 @@ public class GooglePlayManager : MonoBehaviour
         // Authenticate and register a callback.
         Social.localUser.Authenticate((bool success) => {
             Debug.Log("PlayGames user Connected");
-            setConnectedConsole();
+            if (success)
+                setConnectedConsole();
         });
 
         if (Configuracion.getConfig("cloudAutosave") == "1")
@@ -238,15 +239,17 @@ public class GooglePlayManager : MonoBehaviour
         });
     }
 
-    public int ReadBestScore(int _board)
+    // Scores load asynchronously, so the best score (0 when the load fails) is handed to
+    // _scoreRead once it has loaded.
+    public void ReadBestScore(int _board, Action<int> _scoreRead)
     {
         int score = 0;
         ILeaderboard lb = PlayGamesPlatform.Instance.CreateLeaderboard();
         lb.id = LeaderboardsCode(_board);
         lb.LoadScores(ok => {
             if (ok) { score = ((int)lb.localUserScore.value); }
+            _scoreRead(score);
         });
-        return score;
     }
 
     //Open the console
@@ -378,11 +381,11 @@ public class GooglePlayManager : MonoBehaviour
             // Handling error
             Debug.LogWarning("Error opening game: " + status);
 
-            // A failed open falls back to writing a fresh bundle to the default slot. SaveToCloud
-            // sets mSaving to true, and only LoadFromCloud clears it again. Until then, later
-            // SavedGameOpened callbacks, including the retry loop's opens, commit data instead of
-            // reading it.
-            SaveToCloud("TF_savedGame");
+            // A failed save open is tried again as a save to the default slot. A failed load open
+            // writes nothing over the cloud save: mSaving stays false, so the retry loop's next
+            // opens still read it.
+            if (mSaving)
+                SaveToCloud("TF_savedGame");
         }
     }
     //Process loaded cloud data

@@ -120,7 +120,10 @@ public static class Install {
 			// Each step has its own try, so one failed file still lets the following ones run.
 			try {
 				Debug.Log ("Installing questions algorithm files...");
-				installQNS();
+				// Like the scores and player data below, existing seen-counts are kept: only a
+				// missing file is installed.
+				if (!File.Exists (fich_qns))
+					installQNS();
 			} catch (Exception e) {
 				GameObject.Find ("_Manager").GetComponent<MenuWindowManager> ().ChangeMenu (0);
 				GameObject.Find ("ErrorText").GetComponent<Text>().text = "Error (" + e + ") installing QNS.";
@@ -129,7 +132,8 @@ public static class Install {
 
 			try {
 				Debug.Log("Installing Scores...");
-				installSco();
+				if (!File.Exists (fich_sco))
+					installSco();
 				Configuracion.StartScores();
 			} catch (Exception e) {
 				GameObject.Find ("_Manager").GetComponent<MenuWindowManager> ().ChangeMenu (0);
@@ -200,7 +204,9 @@ public static class Install {
 
 	public static void installPD() {
 		TextAsset textAsset = (TextAsset) Resources.Load ("PD", typeof(TextAsset));
-		File.WriteAllText (fich_dp, textAsset.text, System.Text.Encoding.UTF8);
+		// An existing file keeps its entries: CreatePDFile only adds the header to an empty one.
+		if (!File.Exists (fich_dp))
+			File.WriteAllText (fich_dp, textAsset.text, System.Text.Encoding.UTF8);
 		try {
 			PlayerData.CreatePDFile(fich_dp);
 		} catch (Exception e) {

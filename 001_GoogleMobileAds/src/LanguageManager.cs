@@ -168,9 +168,9 @@ public class LanguageManager : MonoBehaviour {
 			File.WriteAllText(questionsFilePath, www.text);
 		} else if (wwwDownloadTries <= 3) {
 			Debug.Log("Download questions file cannot finish wwwDownloadTries=" + wwwDownloadTries);
-			// Each failed attempt starts a new coroutine and then still runs LoadingCanvasEnd and
-			// the message below, so these happen once per attempt.
+			// The retry ends the loading canvas and shows the message below when it finishes.
 			StartCoroutine (StartDownloadQuestionsFile (url, questionsFilePath));
+			yield break;
 		} else {
 			Debug.Log ( "Download questions file cannot finish error=" + www.error );
 		}

@@ -127,6 +127,8 @@ public class PersistentInfo : MonoBehaviour
         // them through IsThisCategoryIncluded, calling it first would see the previous mode's
         // flags.
         LoadCampaignCategory(_category);
+        // A campaign stage plays its one category.
+        numberOfCategories = 1;
         isASpecialTest = false;
         isFirstQuestion = 1;
         testEnded = false;
@@ -484,7 +486,7 @@ public class PersistentInfo : MonoBehaviour
     {
         Debug.Log("Starting game...(Salón del Cómic Zaragoza 2015)");
         /* 17/10/2015 */
-        numberOfCategories = 2;
+        numberOfCategories = 3;
         customGame_Videogames = 0;
         customGame_Films = 0;
         customGame_TV = 0;
@@ -2089,6 +2091,8 @@ public class PersistentInfo : MonoBehaviour
             if (AdColony.IsVideoAvailable(zoneID))
             {
                 Debug.Log("Play AdColony Video");
+                // A video between games rewards nothing.
+                AdColony.OnVideoFinished = null;
                 AdColony.ShowVideoAd(zoneID);
                 videoDisplayed = 1;
             }
@@ -2105,11 +2109,16 @@ public class PersistentInfo : MonoBehaviour
             PersonalAD();
         }
     }
-    public void PlayAVideoContinue(string zoneID)
+    /// <summary>
+    /// onVideoFinished is told, once the video closes, whether it was watched to the end; it is not
+    /// called when no video is available.
+    /// </summary>
+    public void PlayAVideoContinue(string zoneID, System.Action<bool> onVideoFinished)
     {
         if (AdColony.IsVideoAvailable(zoneID))
         {
             Debug.Log("Play AdColony Video");
+            AdColony.OnVideoFinished = onVideoFinished;
             AdColony.ShowVideoAd(zoneID);
             // This sets the flag without checking it, so the next PlayAVideo after a continue
             // video shows an in-house ad.

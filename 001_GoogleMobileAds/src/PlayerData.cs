@@ -111,7 +111,9 @@ public class PlayerData
         pdxm.Add(pdx);
 
         PlayerData pd = File.Exists(path) ? PlayerData.Load(path) : new PlayerData();
-        pd.ListaPlayerDataXML = pdxm;
+        // Entries already in the file are kept; only a file without any gets the header.
+        if (pd.ListaPlayerDataXML.Count == 0)
+            pd.ListaPlayerDataXML = pdxm;
         pd.Save(path);
     }
 

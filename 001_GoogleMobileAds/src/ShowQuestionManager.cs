@@ -146,6 +146,9 @@ public class ShowQuestionManager : MonoBehaviour
 
 		numberOfAnswers = persistent_info.GetNumberOfAnswer ();
 		questionToShow = persistent_info.GetNextQuestion();
+		// No question is left to ask: the test has already ended.
+		if (questionToShow == null)
+			return;
 		int team = persistent_info.GetNextTeam();
 		isAInfiniteTest = persistent_info.IsAInfiniteTest();
 		if (isAInfiniteTest)
@@ -744,13 +747,16 @@ public class ShowQuestionManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The life is granted and the video is requested before the next question starts.
+	/// The video is requested; once it closes, the life is granted only if it was watched to the
+	/// end, and the next question starts (without the life, the continue frame shows again).
 	/// </summary>
 	public void ManageContinueFrameContinueVideoButton()
 	{
-		persistent_info.IncreaseNumberOfLives (persistent_info.GetNextTeam ());
-		persistent_info.PlayAVideoContinue ("VIDEO_ZONE_ID_PLACEHOLDER");
-		tc.ManageNextQuestion ();
+		persistent_info.PlayAVideoContinue ("VIDEO_ZONE_ID_PLACEHOLDER", (bool watched) => {
+			if (watched)
+				persistent_info.IncreaseNumberOfLives (persistent_info.GetNextTeam ());
+			tc.ManageNextQuestion ();
+		});
 	}
 
 	/// <summary>

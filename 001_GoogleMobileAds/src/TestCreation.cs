@@ -142,8 +142,14 @@ public class TestCreation : MonoBehaviour
 
         if(listQuestionsWithIndex.Count ==0) {
             Debug.Log ("LIST OF QUESTIONS ENDED!!!!");
-            // Rebuilds the queue in the last mode, then retries on the new queue.
+            // Rebuilds the queue in the last mode, then retries on the new queue. A rebuild that
+            // finds no question ends the test, as the resume screen does, and gives null.
             CrearTest(custom);
+            if (listQuestionsWithIndex.Count == 0) {
+                persistent_info.SetEndOfTestNoMoreQuestions ();
+                mwm.ChangeMenu (10);
+                return null;
+            }
             return GetNextQuestion();
         }
         else{

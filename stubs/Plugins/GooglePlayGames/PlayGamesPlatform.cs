@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi.SavedGame;
 
@@ -151,8 +152,8 @@ namespace GooglePlayGames
 			}
 		}
 
-		// LoadScores answers at once: false when signed out, else true with the kept best score
-		// (0 when none was reported).
+		// LoadScores answers on a later frame, as the service answers asynchronously: false when
+		// signed out, else true with the kept best score (0 when none was reported).
 		private class Leaderboard : ILeaderboard
 		{
 			private readonly PlayGamesPlatform platform;
@@ -167,14 +168,16 @@ namespace GooglePlayGames
 
 			public void LoadScores(Action<bool> callback)
 			{
-				if (!platform.player.authenticated) {
-					callback(false);
-					return;
-				}
-				long best;
-				platform.bestScores.TryGetValue(id ?? string.Empty, out best);
-				localUserScore = new Score(best);
-				callback(true);
+				SceneManager.Defer(() => {
+					if (!platform.player.authenticated) {
+						callback(false);
+						return;
+					}
+					long best;
+					platform.bestScores.TryGetValue(id ?? string.Empty, out best);
+					localUserScore = new Score(best);
+					callback(true);
+				});
 			}
 		}
 
