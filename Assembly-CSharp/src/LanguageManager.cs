@@ -98,9 +98,9 @@ public class LanguageManager : MonoBehaviour {
 		}
 
 		// Fitting runs after the text swap, since sizes depend on the new strings.
-		LetterFit[] letterFits0 = Resources.FindObjectsOfTypeAll(typeof(LetterFit)) as LetterFit[];
-		for (int i = 0; i < letterFits0.Length; i++) {
-			letterFits0 [i].ResizeLetter ();
+		LetterFit[] letterFits = Resources.FindObjectsOfTypeAll(typeof(LetterFit)) as LetterFit[];
+		for (int i = 0; i < letterFits.Length; i++) {
+			letterFits [i].ResizeLetter ();
 		}
 
 		Debug.Log ("Changing titles...");
@@ -114,8 +114,8 @@ public class LanguageManager : MonoBehaviour {
 		flag_manager.ChangeImage (Configuracion.getConfig ("language"));
 
 		Debug.Log ("Changing cog text...");
-		FreeRewards cog = GameObject.FindObjectOfType<FreeRewards> ();
-		cog.ShowResumeText2 ();
+		FreeRewards free_rewards = GameObject.FindObjectOfType<FreeRewards> ();
+		free_rewards.ShowResumeText2 ();
 	}
 
 	public void DownloadQuestionsFileByLanguage(string language) {

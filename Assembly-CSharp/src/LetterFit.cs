@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class LetterFit : MonoBehaviour 
 {
 	public Text[] textVector;
-	private int smallestBestFix;
+	private int smallestBestFit;
 
 	// Use this for initialization
 	void Start () 
@@ -56,21 +56,21 @@ public class LetterFit : MonoBehaviour
 		yield return new WaitForSeconds (0.01f);	
 
 		// Unlike ResizeLetter this skips no null entries, so every slot must be assigned.
-		smallestBestFix = textVector[0].cachedTextGenerator.fontSizeUsedForBestFit;		
+		smallestBestFit = textVector[0].cachedTextGenerator.fontSizeUsedForBestFit;		
 
 		for (int i = 1; i < textVector.Length; i++) 
 		{
-			if (textVector [i].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFix) 
-				smallestBestFix = textVector [i].cachedTextGenerator.fontSizeUsedForBestFit;
+			if (textVector [i].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFit) 
+				smallestBestFit = textVector [i].cachedTextGenerator.fontSizeUsedForBestFit;
 		}
 		// One point below the smallest fit gives a little margin; e.g. fitted sizes 24, 20, 22
 		// give 19 for all.
-		smallestBestFix--;
+		smallestBestFit--;
 
 		for (int i = 0; i < textVector.Length; i++) 
 		{
 			textVector [i].resizeTextForBestFit = false;
-			textVector [i].fontSize = smallestBestFix;
+			textVector [i].fontSize = smallestBestFit;
 		}
 	}
 
@@ -78,34 +78,34 @@ public class LetterFit : MonoBehaviour
 	{			
 		yield return new WaitForSeconds (0.02f);
 			
-		smallestBestFix = textVector[0].cachedTextGenerator.fontSizeUsedForBestFit;
+		smallestBestFit = textVector[0].cachedTextGenerator.fontSizeUsedForBestFit;
 
-		if (textVector [2].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFix) 
-			smallestBestFix = textVector [2].cachedTextGenerator.fontSizeUsedForBestFit;
+		if (textVector [2].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFit) 
+			smallestBestFit = textVector [2].cachedTextGenerator.fontSizeUsedForBestFit;
 
-		if (_numberOfAnswers > 2 && textVector[1].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFix)
-			smallestBestFix = textVector[1].cachedTextGenerator.fontSizeUsedForBestFit;
+		if (_numberOfAnswers > 2 && textVector[1].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFit)
+			smallestBestFit = textVector[1].cachedTextGenerator.fontSizeUsedForBestFit;
 
-		if (_numberOfAnswers == 4 && textVector[3].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFix) 
-			smallestBestFix = textVector[3].cachedTextGenerator.fontSizeUsedForBestFit;
+		if (_numberOfAnswers == 4 && textVector[3].cachedTextGenerator.fontSizeUsedForBestFit < smallestBestFit) 
+			smallestBestFit = textVector[3].cachedTextGenerator.fontSizeUsedForBestFit;
 
-		smallestBestFix--;
+		smallestBestFit--;
 
 
 		textVector [0].resizeTextForBestFit = false;
-		textVector [0].fontSize = smallestBestFix;	
+		textVector [0].fontSize = smallestBestFit;	
 
 		textVector [2].resizeTextForBestFit = false;
-		textVector [2].fontSize = smallestBestFix;
+		textVector [2].fontSize = smallestBestFit;
 
 		if (_numberOfAnswers > 2) {
 			textVector [1].resizeTextForBestFit = false;
-			textVector [1].fontSize = smallestBestFix;
+			textVector [1].fontSize = smallestBestFit;
 		}
 
 		if (_numberOfAnswers == 4) {
 			textVector [3].resizeTextForBestFit = false;
-			textVector [3].fontSize = smallestBestFix;
+			textVector [3].fontSize = smallestBestFit;
 		}
 	}
 

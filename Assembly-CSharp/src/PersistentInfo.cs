@@ -18,7 +18,7 @@ public class PersistentInfo : MonoBehaviour
     /// <summary>
     /// Turn counter starting at 1; see IsThisTheFirstQuestion.
     /// </summary>
-    private int isFirstQuestion = 1;
+    private int turnNumber = 1;
     private bool infiniteTest;
 	private int[] numberOfLives;
     private int[] wildcard1;
@@ -130,7 +130,7 @@ public class PersistentInfo : MonoBehaviour
         // A campaign stage plays its one category.
         numberOfCategories = 1;
         isASpecialTest = false;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         listaQuestionsIndex = 0;
@@ -225,7 +225,7 @@ public class PersistentInfo : MonoBehaviour
         Debug.Log("Starting game...( Custom game: number of teams:" + _numberOfTeams + "; number of questions: " + _numberOfQuestions + "; time per question: " + _timePerQuestion + "; number of answers: " + _numberOfAnswers + "; questions difficulty: " + _questionsDifficulty + " )");
         LoadCategories();
         isASpecialTest = false;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(1); /* Crear lista de preguntas. 1 = playTest, con número de preguntas finitas y parando al final de la partida y de las preguntas */
@@ -289,7 +289,7 @@ public class PersistentInfo : MonoBehaviour
 		fastTestDifficulty = _difficulty;
         LoadCategories();
         isASpecialTest = false;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(0); /* Crear lista de preguntas. 0 = playQuick, modo Quick Game, con número de preguntas infinitas y parando sólo en el pregunta que se equivoque */
@@ -431,7 +431,7 @@ public class PersistentInfo : MonoBehaviour
             numberOfCategories++;
         }
         isASpecialTest = false;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(0); /* Crear lista de preguntas. 0 = playQuick, modo Quick Game, con número de preguntas infinitas y parando sólo en el pregunta que se equivoque */
@@ -521,7 +521,7 @@ public class PersistentInfo : MonoBehaviour
         // Special editions return false from IsATestThatCouldContinueAndIsGoingToEnd, so no
         // continue is offered when lives run out.
         isASpecialTest = true;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(0); /* Crear lista de preguntas. 0 = playQuick, modo Quick Game, con número de preguntas infinitas y parando sólo en el pregunta que se equivoque */
@@ -606,7 +606,7 @@ public class PersistentInfo : MonoBehaviour
         customGame_Marvel = 0;
 
         isASpecialTest = true;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(0); /* Crear lista de preguntas. 0 = playQuick, modo Quick Game, con número de preguntas infinitas y parando sólo en el pregunta que se equivoque */
@@ -690,7 +690,7 @@ public class PersistentInfo : MonoBehaviour
         customGame_Marvel = 0;
 
         isASpecialTest = true;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(0); /* Crear lista de preguntas. 0 = playQuick, modo Quick Game, con número de preguntas infinitas y parando sólo en el pregunta que se equivoque */
@@ -773,7 +773,7 @@ public class PersistentInfo : MonoBehaviour
         customGame_TheSimpsons = 0;
         customGame_Marvel = 0;
         isASpecialTest = true;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(0); /* Crear lista de preguntas. 0 = playQuick, modo Quick Game, con número de preguntas infinitas y parando sólo en el pregunta que se equivoque */
@@ -914,7 +914,7 @@ public class PersistentInfo : MonoBehaviour
         }
         // This runs the same as the other editions, with the team name fixed below.
         isASpecialTest = true;
-        isFirstQuestion = 1;
+        turnNumber = 1;
         testEnded = false;
         testEndedNoMoreQuestions = false;
         tc.CrearTest(0); /* Crear lista de preguntas. 0 = playQuick, modo Quick Game, con número de preguntas infinitas y parando sólo en el pregunta que se equivoque */
@@ -981,7 +981,7 @@ public class PersistentInfo : MonoBehaviour
 
     public void SetNextTeam()
     {
-        isFirstQuestion++;
+        turnNumber++;
         // Round-robin over 1..numberOfTeams. With 3 teams the order is 1, 2, 3, 1.
         if (nextTeam == numberOfTeams)
         {
@@ -1332,9 +1332,9 @@ public class PersistentInfo : MonoBehaviour
 	}
     public bool IsThisTheFirstQuestion()
     {
-        // isFirstQuestion starts at 1 and SetNextTeam adds 1 per turn. With 2 teams, values 1 and
+        // turnNumber starts at 1 and SetNextTeam adds 1 per turn. With 2 teams, values 1 and
         // 2 are each team's first turn and 3 is not.
-        if (isFirstQuestion <= numberOfTeams)
+        if (turnNumber <= numberOfTeams)
         {
             return true;
         }

@@ -40,14 +40,14 @@ public class QuestionsNumberSeen
 		}
 	}
 	/// <summary>
-	/// Loads the file, adds one to entry variableIncreased and rewrites it. An index outside the
+	/// Loads the file, adds one to entry questionIndex and rewrites it. An index outside the
 	/// list throws, and a missing file throws from Load.
 	/// </summary>
-	public static void IncreaseAndSave(int variableIncreased, string path)
+	public static void IncreaseAndSave(int questionIndex, string path)
 	{
 		QuestionsNumberSeen qns_xml = QuestionsNumberSeen.Load(path);
 
-		qns_xml.ListaQuestionNumberSeenXML[variableIncreased].setQNS(qns_xml.ListaQuestionNumberSeenXML[variableIncreased].getQNS() + 1);
+		qns_xml.ListaQuestionNumberSeenXML[questionIndex].setQNS(qns_xml.ListaQuestionNumberSeenXML[questionIndex].getQNS() + 1);
 		qns_xml.Save(path);	
 	}
 	public static QuestionsNumberSeen Load(string path) 
@@ -99,8 +99,8 @@ public class QuestionsNumberSeen
 		QuestionsNumberSeen qns_xml = QuestionsNumberSeen.Load(path);
 		
 		List<int> listaQNS = new List<int>();
-		foreach(QuestionNumberSeenXML qnumsQ in qns_xml.ListaQuestionNumberSeenXML){
-			listaQNS.Add(qnumsQ.getQNS());
+		foreach(QuestionNumberSeenXML entry in qns_xml.ListaQuestionNumberSeenXML){
+			listaQNS.Add(entry.getQNS());
 		}
 		return listaQNS;
 	}
