@@ -774,20 +774,20 @@ public class ShowQuestionManager : MonoBehaviour
 		{
 			if (!stopTimer)
 			{
-				SetTextColor((float)secondsLeft / (float)maxSeconds);
+				SetTextColor(secondsLeft / maxSeconds);
 
 				textTimer = "";
 				textTimer += secondsLeft;
 
 				// These are fractions of maxSeconds. With 20 s, 4 s left (0.2) shows "4!!!" and 12
 				// s left (0.6) shows "12!". Above 75 % nothing is appended.
-				if ((float)secondsLeft / (float)maxSeconds < 0.05)
+				if (secondsLeft / maxSeconds < 0.05)
 					textTimer += "!!!!";
-				else if ((float)secondsLeft / (float)maxSeconds < 0.25)
+				else if (secondsLeft / maxSeconds < 0.25)
 					textTimer += "!!!";
-				else if ((float)secondsLeft / (float)maxSeconds < 0.5)
+				else if (secondsLeft / maxSeconds < 0.5)
 					textTimer += "!!";
-				else if ((float)secondsLeft / (float)maxSeconds < 0.75)
+				else if (secondsLeft / maxSeconds < 0.75)
 					textTimer += "!";
 
 				// The warning clip plays once, on the tick where exactly 5 seconds remain.

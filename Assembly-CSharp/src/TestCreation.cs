@@ -43,7 +43,7 @@ public class TestCreation : MonoBehaviour
     /// The last mode passed to CrearTest, so the queue can be rebuilt in the same mode once it runs
     /// out.
     /// </summary>
-    private int custom;
+    private int lastTestMode;
 
     private int yearTo = 2016;
 
@@ -144,7 +144,7 @@ public class TestCreation : MonoBehaviour
             Debug.Log ("LIST OF QUESTIONS ENDED!!!!");
             // Rebuilds the queue in the last mode, then retries on the new queue. A rebuild that
             // finds no question ends the test, as the resume screen does, and gives null.
-            CrearTest(custom);
+            CrearTest(lastTestMode);
             if (listQuestionsWithIndex.Count == 0) {
                 persistent_info.SetEndOfTestNoMoreQuestions ();
                 mwm.ChangeMenu (10);
@@ -217,20 +217,19 @@ public class TestCreation : MonoBehaviour
         persistent_info.LoadAchievements();
         
         // Cleared first, so nothing from the previous round survives. The mode read next also sets
-        // custom, which a later rebuild reuses.
+        // lastTestMode, which a later rebuild reuses.
         listQuestionsWithIndex = new List<QuestionIndex>();
 
-        //_custom es la identificaci√≥ de quin tipus de test comencem
-        if (_custom == 1) {          SetTestConfiguration(); custom = 1;} 
-        else if (_custom == 2) {    SetTestCampaign(); custom = 2;}
-        else if (_custom == 0) {     SetTestPredef();    custom = 0;}
+        //_custom es la identificació de quin tipus de test comencem
+        if (_custom == 1) {          SetTestConfiguration(); lastTestMode = 1;} 
+        else if (_custom == 2) {    SetTestCampaign(); lastTestMode = 2;}
+        else if (_custom == 0) {     SetTestPredef();    lastTestMode = 0;}
         else Debug.Log ("_custom game selection error: "+_custom);
         
         //carreguem la llista "qn"
-        List<int> qn = new List<int>();
         // QNS holds one times-seen count per question, by position in the combined list built
         // below.
-        qn = QuestionsNumberSeen.cargarQNS (Application.persistentDataPath + "/QNS.xml");
+        List<int> qn = QuestionsNumberSeen.cargarQNS (Application.persistentDataPath + "/QNS.xml");
 
         //carreguem la llista de preguntes segons l'idioma seleccionat
         string lang = Configuracion.getConfig ("language");
@@ -250,8 +249,7 @@ public class TestCreation : MonoBehaviour
         }
         
         
-        PurchaserController.Constants.FilesNames fileNameConstant;
-        fileNameConstant = new PurchaserController.Constants.FilesNames();
+        PurchaserController.Constants.FilesNames fileNameConstant = new PurchaserController.Constants.FilesNames();
         // Every public field of FilesNames names an extra question file, and all of them are
         // loaded. They are appended after the base file, so the position of every question (and
         // its QNS slot) depends on this order.
@@ -302,7 +300,7 @@ public class TestCreation : MonoBehaviour
         int difficAux;
         bool hist;
         bool mitho;
-        bool categories;
+        bool categoryIncluded;
 
         List<Question.questionType> listaQT = new List<Question.questionType>();
         List<Question.questionMedia> listaQM = new List<Question.questionMedia>();
@@ -327,21 +325,21 @@ public class TestCreation : MonoBehaviour
 
                 hist = false;
                 mitho = false;
-                categories = false;
+                categoryIncluded = false;
 
                 listaQT = listQuestionsWithIndex [aux].question.GetQuestionTypes();
                 for(int j=0; j<listaQT.Count; j++){
                     if(listaQT[j]==Question.questionType.HISTORY) hist = true;
                     if(listaQT[j]==Question.questionType.MYTHOLOGY) mitho = true;
-                    if(persistent_info.IsThisCategoryIncluded(listaQT[j])) categories = true;
+                    if(persistent_info.IsThisCategoryIncluded(listaQT[j])) categoryIncluded = true;
                 }
 
                 // Media tags are checked only when no type tag matched one of the included
                 // categories.
-                if(!categories){
+                if(!categoryIncluded){
                     listaQM = listQuestionsWithIndex [aux].question.GetQuestionMedia();
                     for (int k=0; k<listaQM.Count; k++){
-                        if(persistent_info.IsThisCategoryIncluded(listaQM[k])) categories = true;
+                        if(persistent_info.IsThisCategoryIncluded(listaQM[k])) categoryIncluded = true;
                     }
                 }
 
@@ -352,7 +350,7 @@ public class TestCreation : MonoBehaviour
                         (hist && customGame_history==1)||
                         (mitho && customGame_mythology==1)){
 
-                        if(categories){
+                        if(categoryIncluded){
                             // In image testing, only questions whose text starts with '*' are
                             // kept.
                             if(imageTesting){
@@ -429,8 +427,7 @@ public class TestCreation : MonoBehaviour
                     Debug.Log ("Questions language selection error");
                     break;
 		    }
-		    PurchaserController.Constants.FilesNames fileNameConstant;
-		    fileNameConstant = new PurchaserController.Constants.FilesNames();
+		    PurchaserController.Constants.FilesNames fileNameConstant = new PurchaserController.Constants.FilesNames();
 		    FieldInfo[] fields = typeof(PurchaserController.Constants.FilesNames).GetFields();
 		    foreach(FieldInfo field in fields){
 			
