@@ -362,19 +362,19 @@ namespace SaveFilesManager
             XmlElement root = doc.CreateElement(XMLTags.Root);
             doc.AppendChild(root);
 
-            foreach (SavedUser savedU in this.savedUserList)
+            foreach (SavedUser savedUser in this.savedUserList)
             {
                 XmlNode userNode = doc.CreateElement(XMLTags.User);
                 XmlAttribute userAttID = doc.CreateAttribute(XMLTags.ID);
-                userAttID.Value = savedU.UserID;
+                userAttID.Value = savedUser.UserID;
                 userNode.Attributes.Append(userAttID);
                 root.AppendChild(userNode);
-                foreach (string key in savedU.UserAttributes.Keys)
+                foreach (string key in savedUser.UserAttributes.Keys)
                 {
                     XmlNode valueNode = doc.CreateElement(key);
-                    XmlAttribute valueAttID = doc.CreateAttribute(XMLTags.Value);
-                    valueAttID.Value = savedU.UserAttributes[key].ToString();
-                    valueNode.Attributes.Append(valueAttID);
+                    XmlAttribute valueAtt = doc.CreateAttribute(XMLTags.Value);
+                    valueAtt.Value = savedUser.UserAttributes[key].ToString();
+                    valueNode.Attributes.Append(valueAtt);
                     userNode.AppendChild(valueNode);
 
                 }
