@@ -370,8 +370,8 @@ public static class Configuracion
 			node.Attributes.Append (xmlAttribute);
 			// New items always go under the first ConfBasica element, and the whole file is
 			// rewritten on every add.
-			XmlNode photoItemListNode = xml.GetElementsByTagName("ConfBasica").Item(0);
-			photoItemListNode.AppendChild(node);
+			XmlNode confBasicaNode = xml.GetElementsByTagName("ConfBasica").Item(0);
+			confBasicaNode.AppendChild(node);
 			File.WriteAllText(fich_config, xml.OuterXml, System.Text.Encoding.UTF8);
 		} else {
 			Debug.LogError ("Empty node");
@@ -385,14 +385,14 @@ public static class Configuracion
 	/// </summary>
 	static string fich_sco;
 	static Hashtable sco;
-	static XmlDocument xml2;
+	static XmlDocument xml_sco;
 	// Use this for initialization
 	public static void StartScores ()
 	{
 		fich_sco = Install.getFichScores ();
-		xml2 = new XmlDocument ();
-		xml2.LoadXml (File.ReadAllText (fich_sco, System.Text.Encoding.UTF8));
-		XmlElement root = xml2.DocumentElement ["Scores"];
+		xml_sco = new XmlDocument ();
+		xml_sco.LoadXml (File.ReadAllText (fich_sco, System.Text.Encoding.UTF8));
+		XmlElement root = xml_sco.DocumentElement ["Scores"];
 		sco = new Hashtable ();
 		if (root != null) {
 			
@@ -426,11 +426,11 @@ public static class Configuracion
 		}
 		sco [name] = value;
 
-		XmlNode node = xml2.SelectSingleNode ("//Item[@name='" + name + "']");
+		XmlNode node = xml_sco.SelectSingleNode ("//Item[@name='" + name + "']");
 		
 		if (node != null) {
 			node.InnerXml = value;
-			File.WriteAllText(fich_sco, xml2.OuterXml, Encoding.UTF8);
+			File.WriteAllText(fich_sco, xml_sco.OuterXml, Encoding.UTF8);
 		}
 	}
 
@@ -453,11 +453,11 @@ public static class Configuracion
 			changeScoreRecursively(name, number+1, getScore(name+number.ToString()));
 		sco [name+number.ToString()] = value;
 
-		XmlNode node = xml2.SelectSingleNode ("//Item[@name='" + name + number.ToString() + "']");
+		XmlNode node = xml_sco.SelectSingleNode ("//Item[@name='" + name + number.ToString() + "']");
 		
 		if (node != null) {
 			node.InnerXml = value;
-			File.WriteAllText(fich_sco, xml2.OuterXml, Encoding.UTF8);
+			File.WriteAllText(fich_sco, xml_sco.OuterXml, Encoding.UTF8);
 		}
 	}
 
@@ -474,11 +474,11 @@ public static class Configuracion
 			changeScoreRecursively(name, number+1, name2, getScore(name+number.ToString()+name2));
 		sco [name+number.ToString()+name2] = value;
 
-		XmlNode node = xml2.SelectSingleNode ("//Item[@name='" + name + number.ToString() + name2 + "']");
+		XmlNode node = xml_sco.SelectSingleNode ("//Item[@name='" + name + number.ToString() + name2 + "']");
 		
 		if (node != null) {
 			node.InnerXml = value;
-			File.WriteAllText(fich_sco, xml2.OuterXml, Encoding.UTF8);
+			File.WriteAllText(fich_sco, xml_sco.OuterXml, Encoding.UTF8);
 		}
 	}
 

@@ -32,7 +32,7 @@ public class GooglePlayManager : MonoBehaviour
 
 
 
-    int load_Game = 0;
+    int loadAttempts = 0;
 
 
     // Whether the opened cloud save is being written
@@ -75,21 +75,21 @@ public class GooglePlayManager : MonoBehaviour
     public void TryToLoadFromCloud()
     {
         // The counter is raised before opening, so it counts attempts already made.
-        load_Game++;
+        loadAttempts++;
         open();
         StartCoroutine(TryToLoadFromCloudCounter());
     }
 
     IEnumerator TryToLoadFromCloudCounter()
     {
-        // load_Game / 100 is integer division, so for counts 0 to 6 it adds 0 and every retry
+        // loadAttempts / 100 is integer division, so for counts 0 to 6 it adds 0 and every retry
         // waits exactly 1 second.
-        yield return new WaitForSeconds(1 + (load_Game / 100));
+        yield return new WaitForSeconds(1 + (loadAttempts / 100));
         // Each pass calls TryToLoadFromCloud, which bumps the counter, opens the save and restarts
         // this coroutine. Starting from 0 that gives five open attempts about a second apart. When
         // the counter reaches 5, or is 6 after a successful load, the loop stops and the loading
         // canvas is closed.
-        if (load_Game < 5) { TryToLoadFromCloud(); }
+        if (loadAttempts < 5) { TryToLoadFromCloud(); }
         else { mwm.LoadingCanvasEnd(); }
     }
 
@@ -110,7 +110,7 @@ public class GooglePlayManager : MonoBehaviour
         if (Configuracion.getConfig("cloudAutosave") == "1")
         {
             // Resetting the counter gives each manual connect a fresh set of five load attempts.
-            load_Game = 0;
+            loadAttempts = 0;
             mwm.LoadingCanvasStart(0);
             StartCoroutine(TryToLoadFromCloudCounter());
         }
@@ -421,12 +421,12 @@ public class GooglePlayManager : MonoBehaviour
 
         // The bytes are decoded into a bundle, and LoadConfig then applies it to the local
         // configuration.
-        SaveDataBundle cloudData2 = SaveDataBundle.FromByteArray(cloudData);
-        cloudData2.LoadConfig();
+        SaveDataBundle bundle = SaveDataBundle.FromByteArray(cloudData);
+        bundle.LoadConfig();
 
         // Six is above the retry limit of 5, so the next coroutine check takes the else branch and
         // no further open attempts are made.
-        load_Game = 6; //charging value out of range for do the comprobation
+        loadAttempts = 6; //charging value out of range for do the comprobation
         mwm.LoadingCanvasEnd();
         GameObject.Find("_Manager").GetComponent<MenuWindowManager>().ShowSmallMessage(1);
     }

@@ -325,14 +325,10 @@ public class QuestionsContainer
 		}else if(File.Exists(Application.persistentDataPath + "/Questions/" + qFileName + ".xml")) 
 		{
 			var serializer = new XmlSerializer(typeof(QuestionsContainer));
-			FileStream stream = 
-				new FileStream(Application.persistentDataPath + "/Questions/" + qFileName + ".xml", FileMode.Open);
-			// The try/finally closes the file even when Deserialize throws.
-			try {
+			// The using block closes the file even when Deserialize throws.
+			using(var stream = new FileStream(Application.persistentDataPath + "/Questions/" + qFileName + ".xml", FileMode.Open))
+			{
 				return serializer.Deserialize( stream ) as QuestionsContainer;
-			} finally {
-				if(stream != null)
-					stream.Dispose();
 			}
 		}else{
 			//Si no encuentra ninguno de los dos retorna un Container vacio
@@ -345,10 +341,10 @@ public class QuestionsContainer
 	/// gives an empty list.
 	/// </summary>
 	public static List<Question> cargarQuestions(string qFileName){
-		QuestionsContainer arrayQuestionsXML = QuestionsContainer.Load(qFileName);
+		QuestionsContainer questionsContainer = QuestionsContainer.Load(qFileName);
 
 		List<Question> listaPreguntas = new List<Question>();
-		foreach(QuestionXML questionInList in arrayQuestionsXML.ListaQuestionsXML){
+		foreach(QuestionXML questionInList in questionsContainer.ListaQuestionsXML){
 			listaPreguntas.Add(new Question(questionInList.getQuestion(), questionInList.getAnswer1(),
 			                                questionInList.getAnswer2(), questionInList.getAnswer3(),
 			                                questionInList.getAnswer4(), 
