@@ -109,7 +109,7 @@ public class GooglePlayTests
 			// A failed open of the start-up load writes nothing over the cloud save.
 			string save = Path.Combine(Application.persistentDataPath, "PlayGamesSaves", "TF_savedGame.sav");
 			byte[] cloud = File.ReadAllBytes(save);
-			Game.Get<GooglePlayManager>().SavedGameOpened(GooglePlayGames.BasicApi.SavedGame.SavedGameRequestStatus.BadInput, null);
+			Game.Get<GooglePlayManager>().SavedGameOpened(GooglePlayGames.BasicApi.SavedGame.SavedGameRequestStatus.BadInputError, null);
 			Game.Do("wait 1");
 			Assert.Equal(cloud, File.ReadAllBytes(save));
 

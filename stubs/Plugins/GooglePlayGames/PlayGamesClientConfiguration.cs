@@ -11,7 +11,7 @@ namespace GooglePlayGames
 			this.savedGamesEnabled = savedGamesEnabled;
 		}
 
-		internal bool SavedGamesEnabled { get { return savedGamesEnabled; } }
+		internal bool EnableSavedGames { get { return savedGamesEnabled; } }
 
 		public class Builder
 		{

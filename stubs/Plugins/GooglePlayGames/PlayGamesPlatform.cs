@@ -49,12 +49,12 @@ namespace GooglePlayGames
 
 		public ILocalUser localUser { get { return player; } }
 
-		internal bool IsSignedIn { get { return player.authenticated; } }
+		internal bool IsAuthenticated() { return player.authenticated; }
 
 		// Saved games must be enabled in the configuration, as GooglePlayManager does.
 		public ISavedGameClient SavedGame {
 			get {
-				if (!configuration.SavedGamesEnabled) {
+				if (!configuration.EnableSavedGames) {
 					Debug.LogError("PlayGames: saved games are not enabled in the client configuration");
 					return null;
 				}

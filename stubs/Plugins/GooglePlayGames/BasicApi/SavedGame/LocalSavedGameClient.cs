@@ -25,10 +25,10 @@ namespace GooglePlayGames.BasicApi.SavedGame
 		public void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy, Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
 		{
 			SceneManager.Defer(() => {
-				if (!platform.IsSignedIn)
-					callback(SavedGameRequestStatus.NotAuthenticated, null);
+				if (!platform.IsAuthenticated())
+					callback(SavedGameRequestStatus.AuthenticationError, null);
 				else if (!IsValidName(filename))
-					callback(SavedGameRequestStatus.BadInput, null);
+					callback(SavedGameRequestStatus.BadInputError, null);
 				else
 					callback(SavedGameRequestStatus.Success, ReadMetadata(filename, true));
 			});
@@ -39,8 +39,8 @@ namespace GooglePlayGames.BasicApi.SavedGame
 		public void ShowSelectSavedGameUI(string uiTitle, uint maxDisplayedSavedGames, bool showCreateSaveUI, bool showDeleteSaveUI, Action<SelectUIStatus, ISavedGameMetadata> callback)
 		{
 			SceneManager.Defer(() => {
-				if (!platform.IsSignedIn) {
-					callback(SelectUIStatus.NotAuthenticated, null);
+				if (!platform.IsAuthenticated()) {
+					callback(SelectUIStatus.AuthenticationError, null);
 					return;
 				}
 				FileInfo latest = Directory.Exists(Folder)
@@ -51,7 +51,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
 				else if (showCreateSaveUI)
 					callback(SelectUIStatus.SavedGameSelected, new LocalSavedGameMetadata(string.Empty, string.Empty, TimeSpan.Zero, false));
 				else
-					callback(SelectUIStatus.NothingSelected, null);
+					callback(SelectUIStatus.UserClosedUI, null);
 			});
 		}
 
@@ -82,12 +82,12 @@ namespace GooglePlayGames.BasicApi.SavedGame
 			SceneManager.Defer(() => {
 				SavedGameRequestStatus status = Check(metadata);
 				if (status != SavedGameRequestStatus.Success || updateForMetadata == null || updatedBinaryData == null) {
-					callback(status == SavedGameRequestStatus.Success ? SavedGameRequestStatus.BadInput : status, null);
+					callback(status == SavedGameRequestStatus.Success ? SavedGameRequestStatus.BadInputError : status, null);
 					return;
 				}
 				LocalSavedGameMetadata open = (LocalSavedGameMetadata)metadata;
-				string description = updateForMetadata.Description ?? open.Description;
-				TimeSpan playedTime = updateForMetadata.PlayedTime ?? open.TotalTimePlayed;
+				string description = updateForMetadata.UpdatedDescription ?? open.Description;
+				TimeSpan playedTime = updateForMetadata.UpdatedPlayedTime ?? open.TotalTimePlayed;
 				Directory.CreateDirectory(Folder);
 				using (BinaryWriter writer = new BinaryWriter(File.Create(PathOf(open.Filename)))) {
 					writer.Write(description);
@@ -102,11 +102,11 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
 		private SavedGameRequestStatus Check(ISavedGameMetadata metadata)
 		{
-			if (!platform.IsSignedIn)
-				return SavedGameRequestStatus.NotAuthenticated;
+			if (!platform.IsAuthenticated())
+				return SavedGameRequestStatus.AuthenticationError;
 			LocalSavedGameMetadata local = metadata as LocalSavedGameMetadata;
 			if (local == null || !local.IsOpen || !IsValidName(local.Filename))
-				return SavedGameRequestStatus.BadInput;
+				return SavedGameRequestStatus.BadInputError;
 			return SavedGameRequestStatus.Success;
 		}
 

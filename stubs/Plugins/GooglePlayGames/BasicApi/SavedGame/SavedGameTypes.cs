@@ -7,15 +7,15 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	public enum SavedGameRequestStatus
 	{
 		Success,
-		NotAuthenticated,
-		BadInput,
+		AuthenticationError,
+		BadInputError,
 	}
 
 	public enum SelectUIStatus
 	{
 		SavedGameSelected,
-		NothingSelected,
-		NotAuthenticated,
+		UserClosedUI,
+		AuthenticationError,
 	}
 
 	// Each save name is one file here, so there is never a conflict to resolve.
@@ -42,13 +42,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	{
 		private SavedGameMetadataUpdate(string description, TimeSpan? playedTime)
 		{
-			Description = description;
-			PlayedTime = playedTime;
+			UpdatedDescription = description;
+			UpdatedPlayedTime = playedTime;
 		}
 
 		// null where the update leaves the save's value as it is.
-		internal string Description { get; private set; }
-		internal TimeSpan? PlayedTime { get; private set; }
+		internal string UpdatedDescription { get; private set; }
+		internal TimeSpan? UpdatedPlayedTime { get; private set; }
 
 		public class Builder
 		{
