@@ -2,6 +2,7 @@
 // folders, PlayerPrefs, Random, Resources (loaded from a folder on disk), the asset types, sounds,
 // animators and the small value types.
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -134,24 +135,16 @@ namespace UnityEngine
 		public Texture2D(byte[] data)
 		{
 			if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G') {
-				width = BigEndian(data, 16, 4);
-				height = BigEndian(data, 20, 4);
+				width = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16));
+				height = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20));
 			}
-			for (int i = 2; data.Length > 1 && data[0] == 0xFF && data[1] == 0xD8 && i + 9 < data.Length; i += 2 + BigEndian(data, i + 2, 2)) {
+			for (int i = 2; data.Length > 1 && data[0] == 0xFF && data[1] == 0xD8 && i + 9 < data.Length; i += 2 + BinaryPrimitives.ReadUInt16BigEndian(data.AsSpan(i + 2))) {
 				if (data[i + 1] >= 0xC0 && data[i + 1] <= 0xC3) {
-					height = BigEndian(data, i + 5, 2);
-					width = BigEndian(data, i + 7, 2);
+					height = BinaryPrimitives.ReadUInt16BigEndian(data.AsSpan(i + 5));
+					width = BinaryPrimitives.ReadUInt16BigEndian(data.AsSpan(i + 7));
 					break;
 				}
 			}
-		}
-
-		private static int BigEndian(byte[] data, int offset, int count)
-		{
-			int value = 0;
-			for (int i = 0; i < count; i++)
-				value = (value << 8) | data[offset + i];
-			return value;
 		}
 	}
 
