@@ -15,13 +15,13 @@ public static class GameScene
 {
 	// The screens, in MenuWindowManager's field order, with the components that their ChangeMenu case asks for.
 	static readonly Dictionary<string, Type[]> screens = new Dictionary<string, Type[]> {
-		["errorCanvas"] = new Type[0],
-		["initCanvas"] = new Type[0],
-		["numberOfPlayersCanvas"] = new Type[0],
+		["errorCanvas"] = Type.EmptyTypes,
+		["initCanvas"] = Type.EmptyTypes,
+		["numberOfPlayersCanvas"] = Type.EmptyTypes,
 		["resumeCanvas"] = new[] { typeof(ResumeShowManager) },
-		["retreatCanvas"] = new Type[0],
+		["retreatCanvas"] = Type.EmptyTypes,
 		["soloPlayerInfiniteCanvas"] = new[] { typeof(ResumeShowManager) },
-		["languageCanvas"] = new Type[0],
+		["languageCanvas"] = Type.EmptyTypes,
 		["infoCanvas"] = new[] { typeof(InfoWindowManager) },
 		["localAchievementsCanvas"] = new[] { typeof(BestScoresManager) },
 		["gameCanvas"] = new[] { typeof(ShowQuestionManager), typeof(BigImageQuestion) },
@@ -29,11 +29,11 @@ public static class GameScene
 		["customGameCanvas"] = new[] { typeof(CustomGameCreationController) },
 		["categorySelectionCanvas"] = new[] { typeof(CategorySelectorController), typeof(CompleteProject.PurchaserController) },
 		["campaignCanvas"] = new[] { typeof(CampaignLoadManager) },
-		["feedUsCanvas"] = new Type[0],
+		["feedUsCanvas"] = Type.EmptyTypes,
 		["loadingCanvas"] = new[] { typeof(LoadingCanvasController) },
 		["personalADCanvas"] = new[] { typeof(PersonalADCanvasManager) },
 		["smallMessageCanvas"] = new[] { typeof(SmallMessageManager) },
-		["achievementsCanvas"] = new Type[0],
+		["achievementsCanvas"] = Type.EmptyTypes,
 	};
 
 	// Components that the scripts get from the objects held in these fields.
@@ -176,7 +176,7 @@ public static class GameScene
 		if (sharedFields.TryGetValue(component.GetType().Name + "." + field.Name, out string shared))
 			value = Shared(shared, type);
 		else if (type == typeof(GameObject))
-			value = Child(component, field.Name, fieldObjects.TryGetValue(field.Name, out Type[] types) ? types : new Type[0]);
+			value = Child(component, field.Name, fieldObjects.TryGetValue(field.Name, out Type[] types) ? types : Type.EmptyTypes);
 		else if (uiTypes.Contains(type))
 			value = Child(component, field.Name, type).GetComponent(type);
 		else if (typeof(Component).IsAssignableFrom(type))

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Type = Question.questionType;
+using QuestionType = Question.questionType;
 
 [Collection("Game")]
 public class QuestionRulesTests
@@ -39,7 +39,7 @@ public class QuestionRulesTests
 		Game.Get<PersistentInfo>().StartTest(1, 1, 30, 4, difficulty, 1, 1, 1, 1);
 	}
 
-	static bool Is(Question q, Type type) => q.GetQuestionTypes().Contains(type);
+	static bool Is(Question q, QuestionType type) => q.GetQuestionTypes().Contains(type);
 
 	[Fact]
 	public void TheCustomFilterKeepsDifficultyYearsTheHistoryAndMythologyExceptionsAndCategories()
@@ -49,11 +49,11 @@ public class QuestionRulesTests
 			Game.Start();
 			List<Question> queue = CustomQueue(2, 1900, 2016, 1, 0);
 			Assert.All(queue, q => Assert.Equal(2, q.GetQuestionDifficulty()));
-			Assert.All(queue, q => Assert.True(q.GetQuestionYear() >= 1900 || Is(q, Type.HISTORY), q.GetQuestion()));
+			Assert.All(queue, q => Assert.True(q.GetQuestionYear() >= 1900 || Is(q, QuestionType.HISTORY), q.GetQuestion()));
 			Assert.Contains(queue, q => q.GetQuestionYear() < 1900);
 
 			queue = CustomQueue(4, 1900, 1990, 0, 1);
-			Assert.All(queue, q => Assert.True(q.GetQuestionYear() >= 1900 && q.GetQuestionYear() <= 1990 || Is(q, Type.MYTHOLOGY), q.GetQuestion()));
+			Assert.All(queue, q => Assert.True(q.GetQuestionYear() >= 1900 && q.GetQuestionYear() <= 1990 || Is(q, QuestionType.MYTHOLOGY), q.GetQuestion()));
 			Assert.Contains(queue, q => q.GetQuestionYear() < 1900);
 			Assert.Equal(3, queue.Select(q => q.GetQuestionDifficulty()).Distinct().Count());
 
@@ -61,8 +61,8 @@ public class QuestionRulesTests
 			Assert.Contains(CustomQueue(4, 0, 1000, 0, 0), q => q.GetQuestionYear() < 0);
 
 			queue = CustomQueue(4, 0, 2016, 1, 1, "Fiction");
-			Assert.All(queue, q => Assert.True(Is(q, Type.FICTION_CLASSIC) || Is(q, Type.FICTION_NEO)));
-			Assert.Contains(queue, q => Is(q, Type.FICTION_NEO));
+			Assert.All(queue, q => Assert.True(Is(q, QuestionType.FICTION_CLASSIC) || Is(q, QuestionType.FICTION_NEO)));
+			Assert.Contains(queue, q => Is(q, QuestionType.FICTION_NEO));
 			queue = CustomQueue(4, 0, 2016, 1, 1, "Films");
 			Assert.All(queue, q => Assert.Contains(Question.questionMedia.FILMS, q.GetQuestionMedia()));
 			Assert.Contains(queue, q => q.GetQuestionTypes().Count == 0);
